@@ -41,9 +41,6 @@ public class Preferences_addNewProductGroupPriceShopLink : System.Web.UI.Page
     {
         try
         {
-            Session["LangID"] = 2;
-            Session["StaffID"] = 1;
-
             lbBackMainPage.Text = "<a href='listNewProductGroupPrice.aspx'>Main Page</a>";
 
             if (Session["LangID"] != null)
