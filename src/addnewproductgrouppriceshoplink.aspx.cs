@@ -134,6 +134,7 @@ public class Preferences_addNewProductGroupPriceShopLink : System.Web.UI.Page
         string idEdit = "0";
         string SQL = "";
         string strJS = "";
+        MySql.Data.MySqlClient.MySqlTransaction trans = null;
 
         try
         {
@@ -150,6 +151,7 @@ public class Preferences_addNewProductGroupPriceShopLink : System.Web.UI.Page
                 }
             }
 
+            trans = conn.BeginTransaction();
             deleteOldShop(idEdit);
 
             if (SQL != "")
@@ -157,9 +159,12 @@ public class Preferences_addNewProductGroupPriceShopLink : System.Web.UI.Page
                 db.sqlExecute(SQL, conn);
                 strJS = "alert('Success.');location.replace('listNewProductGroupPrice.aspx');";
             }
+            trans.Commit();
         }
         catch (Exception ex)
         {
+            if (trans != null) trans.Rollback();
+            strJS = "";
             lbError.Text = ex.Message + " : " + ex.StackTrace;
         }
         ScriptManager.RegisterStartupScript(this, this.GetType(), "reference_script", strJS, true);
@@ -185,6 +190,7 @@ public class Preferences_addNewProductGroupPriceShopLink : System.Web.UI.Page
         catch (Exception ex)
         {
             lbError.Text = ex.Message + " : " + ex.StackTrace;
+            throw;
         }
     }
 
