@@ -57,7 +57,7 @@ public class Preferences_addNewProductGroupPriceShopLink : System.Web.UI.Page
 
                 if (Request.QueryString.Get("id") != null)
                 {
-                    idEdit = Request.QueryString.Get("id").ToString();
+                    idEdit = Request.QueryString.Get("id");
                 }
 
                 if (!Page.IsPostBack)
@@ -140,7 +140,7 @@ public class Preferences_addNewProductGroupPriceShopLink : System.Web.UI.Page
         {
             if (Request.QueryString.Get("id") != null)
             {
-                idEdit = Request.QueryString.Get("id").ToString();
+                idEdit = Request.QueryString.Get("id");
             }
 
             for (int i = 0; i < chkListShopLink.Items.Count; i++)
